@@ -90,7 +90,7 @@ public class JobTests : IDisposable
     }
 
     // Rows of two old periods, each side, put straight in; the list shows one period and one side.
-    private static void ListShowsChosenPeriod(Func<Form> list, string valeur, string other)
+    private static void ListShowsChosenPeriod(Func<Form> list, string valeur, string other, System.Drawing.Color color)
     {
         Sql("DELETE FROM Compta WHERE Periode IN ('1999-01', '1999-02')");
         int idType = Convert.ToInt32(Sql("INSERT INTO TypeFrais (NomType, Valeur) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", NewName(), valeur));
@@ -113,18 +113,19 @@ public class JobTests : IDisposable
         periode.SelectedItem = "1999-02";
         Assert.Equal(new[] { new DateTime(1999, 2, 1) + " - " + 7.50m + " - " + idType + " - février" }, Items(form, "lstListe"));
         Assert.Equal(Convert.ToString(7.50m), Get<Label>(form, "lblTaux").Text);
+        Assert.Equal(color, Get<ListBox>(form, "lstListe").ForeColor);
     }
 
     [Fact]
     public void Form2ListsExpensesOfChosenPeriod()
     {
-        ListShowsChosenPeriod(() => new Form2(), "Dépense", "Crédit");
+        ListShowsChosenPeriod(() => new Form2(), "Dépense", "Crédit", System.Drawing.Color.Red);
     }
 
     [Fact]
     public void Form3ListsCreditsOfChosenPeriod()
     {
-        ListShowsChosenPeriod(() => new Form3(), "Crédit", "Dépense");
+        ListShowsChosenPeriod(() => new Form3(), "Crédit", "Dépense", System.Drawing.Color.Green);
     }
 
     // Adds an entry through Form4 and finds it, with the new total, in the list of the current period.
