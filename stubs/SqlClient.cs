@@ -56,7 +56,6 @@ namespace System.Data.SqlClient
 
         public string CommandText
         {
-            get { return this.command.CommandText; }
             set
             {
                 Match match = Procedure.Match(value);
