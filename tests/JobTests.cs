@@ -30,7 +30,7 @@ public class JobTests : IDisposable
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    messages.Add(Get<string>(box, "msgbox_text"));
                     box.Close();
                 }
             };
