@@ -142,8 +142,14 @@ namespace Comptabilité_V2
             sqlCommand.Parameters.AddWithValue("@Montant", Montant);
             sqlCommand.Parameters.AddWithValue("@Description", Description);
             sqlCommand.Parameters.AddWithValue("@Type", Type);
-            sqlCommand.ExecuteNonQuery();
-            sqlConnection.Close();
+            try
+            {
+                sqlCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                sqlConnection.Close();
+            }
         }
 
         public void AjoutDepense(string Montant, string Description, string Type)
@@ -157,8 +163,14 @@ namespace Comptabilité_V2
             sqlCommand.Parameters.AddWithValue("@Montant", Montant);
             sqlCommand.Parameters.AddWithValue("@Description", Description);
             sqlCommand.Parameters.AddWithValue("@Type", Type);
-            sqlCommand.ExecuteNonQuery();
-            sqlConnection.Close();
+            try
+            {
+                sqlCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                sqlConnection.Close();
+            }
         }
 
         public List<string> TypeDepense()

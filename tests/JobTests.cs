@@ -187,7 +187,7 @@ public class JobTests : IDisposable
         Assert.DoesNotContain(type, Items(new Form4(1 - side), "cbxType"));
     }
 
-    // An entry is refused, and nothing stored, for a category of the other side or an amount that is no number.
+    // An entry is refused, nothing stored and its connection closed, for a category of the other side or an amount that is no number.
     [Theory]
     [InlineData(1, "AddType2", "5")]
     [InlineData(0, "AddType", "5")]
@@ -205,5 +205,7 @@ public class JobTests : IDisposable
         Get<TextBox>(form, "tbxMontant").Text = montant;
         Assert.Throws<MySqlException>(() => Click(form, "button1"));
         Assert.Equal(before, (long)Sql(count));
+        MySqlConnection.ClearAllPools();
+        Assert.Equal(0L, (long)Sql("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER = 'app_user' AND ID <> CONNECTION_ID()"));
     }
 }
