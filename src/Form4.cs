@@ -4,12 +4,12 @@ using System.Drawing;
 namespace Comptabilité_V2
 {
     /// <summary>
-    /// Entry form for one movement. Sql chooses the side: nonzero for credits, zero for expenses.
-    /// The same flag goes to Form5, so new categories land on the same side.
+    /// Entry form for one movement. The credit flag chooses the side: nonzero for credits, zero for
+    /// expenses. The same flag goes to Form5, so new categories land on the same side.
     /// </summary>
     public class Form4 : System.Windows.Forms.Form
     {
-        private int Sql;
+        private int credit;
 
         private System.ComponentModel.IContainer components;
 
@@ -31,15 +31,15 @@ namespace Comptabilité_V2
 
         private System.Windows.Forms.Button btnType;
 
-        public Form4(int Nombre)
+        public Form4(int credit)
         {
             this.InitializeComponent();
-            this.Sql = Nombre;
+            this.credit = credit;
             SQLServer sqLServer = new SQLServer();
             // Categories are loaded only here. A category added through Form5 shows up only in a
             // newly opened Form4.
             this.cbxType.Items.Clear();
-            bool flag = this.Sql != 0;
+            bool flag = this.credit != 0;
             if (flag)
             {
                 foreach (string current in sqLServer.TypeCredit())
@@ -70,7 +70,7 @@ namespace Comptabilité_V2
             else
             {
                 SQLServer sqLServer = new SQLServer();
-                bool flag2 = this.Sql != 0;
+                bool flag2 = this.credit != 0;
                 if (flag2)
                 {
                     sqLServer.AjoutCredit(this.tbxMontant.Text, this.tbxDescription.Text, this.cbxType.Text);
@@ -90,7 +90,7 @@ namespace Comptabilité_V2
 
         private void btnType_Click(object sender, EventArgs e)
         {
-            Form5 form = new Form5(this.Sql);
+            Form5 form = new Form5(this.credit);
             form.Show();
         }
 

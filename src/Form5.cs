@@ -4,11 +4,12 @@ using System.Drawing;
 namespace Comptabilité_V2
 {
     /// <summary>
-    /// Adds a category name. sql follows Form4's convention: zero for expense, nonzero for credit.
+    /// Adds a category name. The credit flag follows Form4's convention: zero for expense, nonzero
+    /// for credit.
     /// </summary>
     public class Form5 : System.Windows.Forms.Form
     {
-        private int sql;
+        private int credit;
 
         private System.ComponentModel.IContainer components;
 
@@ -18,11 +19,11 @@ namespace Comptabilité_V2
 
         private System.Windows.Forms.Button btnValider;
 
-        public Form5(int get)
+        public Form5(int credit)
         {
             this.InitializeComponent();
-            this.sql = get;
-            bool flag = this.sql != 0;
+            this.credit = credit;
+            bool flag = this.credit != 0;
             if (flag)
             {
                 this.lblTitre.Text = "Ajout de type de crédit";
@@ -47,7 +48,7 @@ namespace Comptabilité_V2
                 SQLServer sqLServer = new SQLServer();
                 // Tested against zero, the reverse of the constructor's test, but both map zero to
                 // expenses and nonzero to credits.
-                bool flag2 = this.sql == 0;
+                bool flag2 = this.credit == 0;
                 if (flag2)
                 {
                     sqLServer.AjoutTypeDepense(this.tbxType.Text);

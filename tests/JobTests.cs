@@ -86,7 +86,7 @@ public class JobTests : IDisposable
         List<Form> opened = Application.OpenForms.Cast<Form>().ToList();
         Assert.Single(opened.OfType<Form2>());
         Assert.Single(opened.OfType<Form3>());
-        Assert.Equal(new[] { 0, 1 }, opened.OfType<Form4>().Select(f => Get<int>(f, "Sql")).OrderBy(s => s));
+        Assert.Equal(new[] { 0, 1 }, opened.OfType<Form4>().Select(f => Get<int>(f, "credit")).OrderBy(s => s));
     }
 
     // Rows of two old periods, each side, put straight in; the list shows one period and one side.
