@@ -22,11 +22,11 @@ namespace Comptabilité_V2
         public Form2()
         {
             this.InitializeComponent();
-            SQLServer sqLServer = new SQLServer();
+            SQLServer sqlServer = new SQLServer();
             // Each period overwrites the combo text, so the form opens on the last period
             // GetPeriod returns. With no periods the text stays empty and both queries return
             // nothing.
-            foreach (string current in sqLServer.Periode())
+            foreach (string current in sqlServer.Periode())
             {
                 this.cbxPeriode.Text = current;
                 this.cbxPeriode.Items.Add(current);
@@ -41,14 +41,14 @@ namespace Comptabilité_V2
         public void Affiche()
         {
             this.lstListe.Items.Clear();
-            SQLServer sqLServer = new SQLServer();
-            foreach (string current in sqLServer.ListeDepense(this.cbxPeriode.Text))
+            SQLServer sqlServer = new SQLServer();
+            foreach (string current in sqlServer.ListeDepense(this.cbxPeriode.Text))
             {
                 this.lstListe.Items.Add(current);
             }
             // The sum query always yields one row, so the label ends on that period's total, or 0
             // when it has no expenses.
-            foreach (decimal num in sqLServer.Depense(this.cbxPeriode.Text))
+            foreach (decimal num in sqlServer.Depense(this.cbxPeriode.Text))
             {
                 this.lblTaux.Text = Convert.ToString(num);
             }

@@ -22,9 +22,9 @@ namespace Comptabilité_V2
         public Form3()
         {
             this.InitializeComponent();
-            SQLServer sqLServer = new SQLServer();
+            SQLServer sqlServer = new SQLServer();
             // The combo ends on the last returned period, which is the one Affiche loads first.
-            foreach (string current in sqLServer.Periode())
+            foreach (string current in sqlServer.Periode())
             {
                 this.cbxPeriode.Items.Add(current);
                 this.cbxPeriode.Text = current;
@@ -39,14 +39,14 @@ namespace Comptabilité_V2
         public void Affiche()
         {
             this.lstListe.Items.Clear();
-            SQLServer sqLServer = new SQLServer();
-            foreach (string current in sqLServer.ListeCredit(this.cbxPeriode.Text))
+            SQLServer sqlServer = new SQLServer();
+            foreach (string current in sqlServer.ListeCredit(this.cbxPeriode.Text))
             {
                 this.lstListe.Items.Add(current);
             }
             // One row comes back from the sum, so the label shows the period's credit total, or 0
             // when there is none.
-            foreach (decimal num in sqLServer.Crédit(this.cbxPeriode.Text))
+            foreach (decimal num in sqlServer.Crédit(this.cbxPeriode.Text))
             {
                 this.lblTaux.Text = Convert.ToString(num);
             }

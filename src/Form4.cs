@@ -35,14 +35,14 @@ namespace Comptabilité_V2
         {
             this.InitializeComponent();
             this.credit = credit;
-            SQLServer sqLServer = new SQLServer();
+            SQLServer sqlServer = new SQLServer();
             // Categories are loaded only here. A category added through Form5 shows up only in a
             // newly opened Form4.
             this.cbxType.Items.Clear();
             bool flag = this.credit != 0;
             if (flag)
             {
-                foreach (string current in sqLServer.TypeCredit())
+                foreach (string current in sqlServer.TypeCredit())
                 {
                     this.cbxType.Items.Add(current);
                 }
@@ -50,7 +50,7 @@ namespace Comptabilité_V2
             }
             else
             {
-                foreach (string current2 in sqLServer.TypeDepense())
+                foreach (string current2 in sqlServer.TypeDepense())
                 {
                     this.cbxType.Items.Add(current2);
                 }
@@ -69,16 +69,16 @@ namespace Comptabilité_V2
             }
             else
             {
-                SQLServer sqLServer = new SQLServer();
+                SQLServer sqlServer = new SQLServer();
                 bool flag2 = this.credit != 0;
                 if (flag2)
                 {
-                    sqLServer.AjoutCredit(this.tbxMontant.Text, this.tbxDescription.Text, this.cbxType.Text);
+                    sqlServer.AjoutCredit(this.tbxMontant.Text, this.tbxDescription.Text, this.cbxType.Text);
                     System.Windows.Forms.MessageBox.Show("Votre crédit a été enregistré");
                 }
                 else
                 {
-                    sqLServer.AjoutDepense(this.tbxMontant.Text, this.tbxDescription.Text, this.cbxType.Text);
+                    sqlServer.AjoutDepense(this.tbxMontant.Text, this.tbxDescription.Text, this.cbxType.Text);
                     System.Windows.Forms.MessageBox.Show("Votre dépenses a été enregistré");
                 }
                 // The category stays selected, so several entries of one type can follow without

@@ -45,18 +45,18 @@ namespace Comptabilité_V2
             }
             else
             {
-                SQLServer sqLServer = new SQLServer();
+                SQLServer sqlServer = new SQLServer();
                 // Tested against zero, the reverse of the constructor's test, but both map zero to
                 // expenses and nonzero to credits.
                 bool flag2 = this.credit == 0;
                 if (flag2)
                 {
-                    sqLServer.AjoutTypeDepense(this.tbxType.Text);
+                    sqlServer.AjoutTypeDepense(this.tbxType.Text);
                     System.Windows.Forms.MessageBox.Show("Votre type de dépense a été ajouté");
                 }
                 else
                 {
-                    sqLServer.AjoutTypeCrédit(this.tbxType.Text);
+                    sqlServer.AjoutTypeCrédit(this.tbxType.Text);
                     System.Windows.Forms.MessageBox.Show("Votre type de crédit a été ajouté");
                 }
             }
