@@ -92,11 +92,11 @@ namespace Comptabilité_V2
                 // Each row becomes "DateFrais - Chiffre - idType - Description", e.g. "… - 12.50 -
                 // 3 - Taxi". NULL columns turn into empty text, and the date is formatted with the
                 // current culture.
-                string str = sqlDataReader["DateFrais"].ToString();
-                string str2 = sqlDataReader["Chiffre"].ToString();
-                string str3 = sqlDataReader["idType"].ToString();
-                string str4 = sqlDataReader["Description"].ToString();
-                string item = str + " - " + str2 + " - " + str3 + " - " + str4;
+                string dateFrais = sqlDataReader["DateFrais"].ToString();
+                string chiffre = sqlDataReader["Chiffre"].ToString();
+                string idType = sqlDataReader["idType"].ToString();
+                string description = sqlDataReader["Description"].ToString();
+                string item = dateFrais + " - " + chiffre + " - " + idType + " - " + description;
                 list.Add(item);
             }
             sqlConnection.Close();
@@ -116,11 +116,11 @@ namespace Comptabilité_V2
             while (sqlDataReader.Read())
             {
                 // Same layout as ListeDepense, so both lists read alike.
-                string str = sqlDataReader["DateFrais"].ToString();
-                string str2 = sqlDataReader["Chiffre"].ToString();
-                string str3 = sqlDataReader["idType"].ToString();
-                string str4 = sqlDataReader["Description"].ToString();
-                string item = str + " - " + str2 + " - " + str3 + " - " + str4;
+                string dateFrais = sqlDataReader["DateFrais"].ToString();
+                string chiffre = sqlDataReader["Chiffre"].ToString();
+                string idType = sqlDataReader["idType"].ToString();
+                string description = sqlDataReader["Description"].ToString();
+                string item = dateFrais + " - " + chiffre + " - " + idType + " - " + description;
                 list.Add(item);
             }
             sqlConnection.Close();
