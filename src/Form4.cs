@@ -50,9 +50,9 @@ namespace Comptabilité_V2
             }
             else
             {
-                foreach (string current2 in sqlServer.TypeDepense())
+                foreach (string current in sqlServer.TypeDepense())
                 {
-                    this.cbxType.Items.Add(current2);
+                    this.cbxType.Items.Add(current);
                 }
                 this.lblTitre.Text = "Ajout de dépenses";
             }
